@@ -305,6 +305,14 @@ public class GamePropertyMng : MonoBehaviour {
 
 
   /*-------------------------------
+      * function : UnloadUnusedAssets
+      * content : 使っていないリソースを解放
+    -------------------------------*/
+  protected void UnloadUnusedAssets() {
+      Resources.UnloadUnusedAssets();
+  }
+
+  /*-------------------------------
       * function : getNextLvExp
       * content : 次のレベルに必要な経験値を設定
       * date : 2014/12/24 〜
