@@ -161,21 +161,28 @@ public static class Host
 		}
 	}
 
-	/// <summary>Sends a touch message to an active object, as the UI camera would.</summary>
+	/// <summary>An active object by name or path; a prefab's instance, "Name(Clone)", by its plain name too.</summary>
+	public static GameObject Find(string strName)
+	{
+		GameObject go = GameObject.Find(strName);
+		if (go != null) return go;
+		int iSlash = strName.IndexOf('/');
+		return GameObject.Find(iSlash < 0 ? strName + "(Clone)" : strName.Substring(0, iSlash) + "(Clone)" + strName.Substring(iSlash));
+	}
+
 	public static string Touch(string strMessage, string strName)
 	{
-		GameObject goBlock = GameObject.Find("AllNoneActive");
-		if (goBlock != null) return "blocked: the screen is not taking taps now";
-		GameObject go = GameObject.Find(strName);
-		// A prefab's instance is named "Name(Clone)"; the plain name finds it too.
-		if (go == null)
-		{
-			int iSlash = strName.IndexOf('/');
-			go = GameObject.Find(iSlash < 0 ? strName + "(Clone)" : strName.Substring(0, iSlash) + "(Clone)" + strName.Substring(iSlash));
-		}
-		if (go == null) return "no active object " + strName;
+		GameObject go = Find(strName);
+		return go == null ? "no active object " + strName : Touch(strMessage, go);
+	}
+
+	/// <summary>Sends a touch message to an active object, as the UI camera would: not while
+	/// AllNoneActive covers the screen, nor where the object's collider is off.</summary>
+	public static string Touch(string strMessage, GameObject go)
+	{
+		if (GameObject.Find("AllNoneActive") != null) return "blocked: the screen is not taking taps now";
 		BoxCollider bc = go.GetComponent<BoxCollider>();
-		if (bc != null && !bc.enabled) return strName + " does not respond";
+		if (bc != null && !bc.enabled) return go.name + " does not respond";
 		go.SendMessage(strMessage);
 		Wait(EngineLoop.fStep);
 		return string.Empty;

@@ -35,7 +35,6 @@ namespace UnityEngine
 			Time.time = 0f;
 			iFrame = 0;
 			Application.persistentDataPath = strDataPath;
-			PlayerPrefs.dicPrefs = null;
 		}
 
 		/// <summary>While a scene is built, Awake waits until EndScene, as when Unity loads a scene.</summary>
@@ -62,7 +61,9 @@ namespace UnityEngine
 			listDestroy.Clear();
 			listCoroutines.Clear();
 			listInvokes.Clear();
-			if (PlayerPrefs.dicPrefs != null) PlayerPrefs.Save();
+			if (PlayerPrefs.dicPrefs == null) return;
+			PlayerPrefs.Save();
+			PlayerPrefs.dicPrefs = null;
 		}
 
 		/// <summary>The level Application.LoadLevel asked for since the last call, or null.</summary>
