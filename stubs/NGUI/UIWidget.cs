@@ -26,13 +26,11 @@ public class UIPanel : MonoBehaviour
 	public float alpha = 1f;
 }
 
-/// <summary>Steps through the frames of its sprite's animation while enabled.</summary>
+/// <summary>Steps through its sprite's animation frames while enabled (there is no atlas here, so
+/// it keeps only the time into the animation).</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-	public int framesPerSecond = 30;
 	private float fTime;
-
-	public int frame { get { return (int)(fTime * framesPerSecond); } }
 
 	public void ResetToBeginning() { fTime = 0f; }
 

@@ -33,7 +33,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(string methodName) { return startCoroutine(methodName, null, false); }
 		public Coroutine StartCoroutine(string methodName, object value) { return startCoroutine(methodName, value, true); }
-		public Coroutine StartCoroutine(IEnumerator routine) { return runCoroutine(null, routine); }
 
 		private Coroutine startCoroutine(string strMethod, object value, bool bHasArg)
 		{

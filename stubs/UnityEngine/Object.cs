@@ -62,7 +62,6 @@ namespace UnityEngine
 		internal bool bPrefab;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string strName)
 		{
 			name = strName;
@@ -157,13 +156,9 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return goOwner; } }
 		public Transform transform { get { return goOwner.transform; } }
-		public string tag { get { return goOwner.tag; } set { goOwner.tag = value; } }
 		public Renderer renderer { get { return goOwner.renderer; } }
 		public T GetComponent<T>() { return goOwner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return goOwner.GetComponent(type); }
 		public T[] GetComponents<T>() { return goOwner.GetComponents<T>(); }
-		public void SendMessage(string strMethod) { goOwner.SendMessage(strMethod); }
-		public void SendMessage(string strMethod, object value) { goOwner.SendMessage(strMethod, value); }
 	}
 
 	public class Behaviour : Component
