@@ -74,12 +74,6 @@ namespace UnityEngine
 			return str;
 		}
 
-		public static void Run(float fSeconds)
-		{
-			int iFrames = (int)Math.Ceiling(fSeconds / fStep - 0.001f);
-			for (int i = 0; i < iFrames && strLevelRequested == null; i++) Step();
-		}
-
 		/// <summary>One frame: Start, Update, coroutines, Invoke, end-of-frame coroutines, destruction.</summary>
 		public static void Step()
 		{
