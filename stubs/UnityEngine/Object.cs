@@ -70,7 +70,6 @@ namespace UnityEngine
 			if (!bPrefab) EngineLoop.listObjects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)listComponents[0]; } }
 		public bool activeSelf { get { return bActive; } }
 		public bool activeInHierarchy
