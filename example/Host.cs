@@ -177,15 +177,30 @@ public static class Host
 	}
 
 	/// <summary>Sends a touch message to an active object, as the UI camera would: not while
-	/// AllNoneActive covers the screen, nor where the object's collider is off.</summary>
+	/// AllNoneActive or a fade covers the screen, nor under Panel1-3 while a popup's PopUpBgBlack
+	/// covers them, nor where the object's collider is off. Pending Starts run first, as in Unity
+	/// a tap is read in a frame's Update.</summary>
 	public static string Touch(string strMessage, GameObject go)
 	{
+		EngineLoop.RunStarts();
 		if (GameObject.Find("AllNoneActive") != null) return "blocked: the screen is not taking taps now";
+		if (Find("FadeInOut") != null) return "blocked: a fade covers the screen";
+		if (Find("PopUpBgBlack") != null && underPopUp(go.transform)) return "blocked: a popup covers " + go.name;
 		BoxCollider bc = go.GetComponent<BoxCollider>();
 		if (bc != null && !bc.enabled) return go.name + " does not respond";
 		go.SendMessage(strMessage);
 		Wait(EngineLoop.fStep);
 		return string.Empty;
+	}
+
+	/// <summary>Whether the object lies in Panel1, Panel2 or Panel3, beneath Panel4's popups.</summary>
+	private static bool underPopUp(Transform tr)
+	{
+		for (; tr != null; tr = tr.parent)
+		{
+			if (tr.gameObject.name == "Panel1" || tr.gameObject.name == "Panel2" || tr.gameObject.name == "Panel3") return true;
+		}
+		return false;
 	}
 
 	/// <summary>One typed command; returns what the console shows for it, or null at quit.</summary>

@@ -2161,9 +2161,9 @@ public class GameMng : GamePropertyMng {
 		goFadeInOut = MyMethod.setInstantiate(strCommonResPath + DefaultDate.strFadeInOut);
 		MyMethod.setParrent(ref goFadeInOut, ref goPanel5, Vector3.one, Vector3.zero, DefaultDate.strNone);
 		twaFadeInOut = goFadeInOut.GetComponent<TweenAlpha>();
-		// The finish callback destroys the overlay, so each fade cleans up after itself. A fade
-		// started while another runs replaces the field, and the earlier object is still destroyed
-		// by its own callback.
+		// The finish callback destroys the overlay, so each fade cleans up after itself. The overlay
+		// (depth 1000, with its collider) takes the taps while it is up, so no second fade starts
+		// over it.
 		EventDelegate.Set(twaFadeInOut.onFinished, endFadeInOut);
 	}
 	/// <summary>

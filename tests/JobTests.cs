@@ -74,7 +74,10 @@ public class JobTests : GameTestBase
 	[Fact]
 	public void TappedFoodIsWalkedToAndEatenInTurn()
 	{
-		startGame();
+		// A saved game, tapped straight after the start, before the character's first frame.
+		seed(new Dictionary<string, object> { { "Opening", 1 }, { "Food1", 10 } });
+		launch();
+		onlyNormalFood();
 		GameObject goFood1 = gcGame.listFoodAppear[0].goObj;
 		GameObject goFood2 = gcGame.listFoodAppear[1].goObj;
 		tap(goFood1);
@@ -325,10 +328,12 @@ public class JobTests : GameTestBase
 		Assert.NotNull(find("MovieAdAfterPopUp"));
 		Assert.Equal(100, PlayerPrefs.GetInt("Money"));
 		Assert.Equal("100", label("Header/Status/MoneyTxt"));
+		Assert.StartsWith("blocked: a popup covers", Host.Touch("OnClick", gcGame.listFoodAppear[0].goObj));
 		tap("MovieAdAfterPopUp/Close");
 		wait(0.1f);
 		Assert.Null(find("MovieAdAfterPopUp"));
 		Assert.False(gcGame.bPopUpFlg);
+		tap(gcGame.listFoodAppear[0].goObj);
 		assertNoErrors();
 	}
 

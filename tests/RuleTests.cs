@@ -160,4 +160,30 @@ public class RuleTests : GameTestBase
 		Assert.Equal(0f, PlayerPrefs.GetFloat("ItemRestTime"));
 		assertNoErrors();
 	}
+
+	[Fact]
+	public void TheFadeAndThePopUpBackgroundTakeTheTapsBeneathThem()
+	{
+		launch();
+		onlyNormalFood();
+		tap("OPTap");
+		Assert.Equal("blocked: a fade covers the screen", Host.Execute("tap OPTap"));
+		wait(1.5f);
+		tap("OPTap");
+		wait(1.5f);
+		tap("OPTap");
+		wait(2f);
+		Assert.Equal(0, find("Panel5").transform.childCount);
+
+		// The help popup covers the food, the character and the header, not itself.
+		GameObject goFood = gcGame.listFoodAppear[0].goObj;
+		Assert.StartsWith("blocked: a popup covers", Host.Touch("OnClick", goFood));
+		Assert.StartsWith("blocked: a popup covers", Host.Execute("tap Chara1/ImgChara"));
+		Assert.StartsWith("blocked: a popup covers", Host.Execute("tap Header/Item"));
+		tap("Help/Close");
+		wait(0.5f);
+		tap(goFood);
+		Assert.Single(gcGame.listFoodEat);
+		assertNoErrors();
+	}
 }

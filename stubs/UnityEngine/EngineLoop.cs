@@ -79,17 +79,8 @@ namespace UnityEngine
 		{
 			Time.time += fStep;
 			iFrame++;
-			Component[] arrComponents = listComponents.ToArray();
-			foreach (Component c in arrComponents)
-			{
-				MonoBehaviour mb = c as MonoBehaviour;
-				if (runnable(mb) && !mb.bStarted)
-				{
-					mb.bStarted = true;
-					callIfExists(mb, "Start");
-				}
-			}
-			foreach (Component c in arrComponents)
+			RunStarts();
+			foreach (Component c in listComponents.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (runnable(mb) && mb.bStarted) callIfExists(mb, "Update");
@@ -111,6 +102,20 @@ namespace UnityEngine
 			listCoroutines.RemoveAll(co => co.bDone);
 			flushDestroy();
 			if (strLevelRequested != null) UnloadScene();
+		}
+
+		/// <summary>Every pending Start, as Unity runs them before any Update (or tap) of a frame.</summary>
+		public static void RunStarts()
+		{
+			foreach (Component c in listComponents.ToArray())
+			{
+				MonoBehaviour mb = c as MonoBehaviour;
+				if (runnable(mb) && !mb.bStarted)
+				{
+					mb.bStarted = true;
+					callIfExists(mb, "Start");
+				}
+			}
 		}
 
 		private static bool runnable(MonoBehaviour mb)
