@@ -40,8 +40,9 @@ public class AdsUseDefine : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-        // Only the first instance computes the flag; any later copy keeps its default of true.
-        if (null == myInstance) {
+        // Only the first instance computes the flag, also when Instance found it before this Awake;
+        // any later copy keeps its default of true.
+        if (null == myInstance || this == myInstance) {
             myInstance = this;
 	
             AdsIconDisplaySizeRatio();

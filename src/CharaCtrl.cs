@@ -27,13 +27,12 @@ public class CharaCtrl : MonoBehaviour {
 	public int iFoodListNum = 0;
 
 	/// <summary>
-	/// Delay before the bite sound. Once a multi-food meal sets it to 0.2, this class never changes
-	/// it back.
+	/// Delay before the bite sound. A multi-food meal sets it to 0.2, a single one back to 0.5.
 	/// </summary>
 	private float fEatActWaitTime1 = 0.5f;
 
 	/// <summary>
-	/// Delay while the eat image shows. A multi-food meal sets it to 0.5.
+	/// Delay while the eat image shows. A multi-food meal sets it to 0.5, a single one back to 1.0.
 	/// </summary>
 	private float fEatActWaitTime2 = 1.0f;
 
@@ -314,7 +313,6 @@ public class CharaCtrl : MonoBehaviour {
 			Debug.Log("gcGame.asCharaVoice: " + gcGame.asCharaVoice);
 			yield return new WaitForSeconds(gcGame.asCharaVoice.clip.length);
 
-			stopVoice();
 			yield return new WaitForSeconds(3.0f);  // ボイス後３秒待ってから
 			
 			stopVoice();
@@ -492,6 +490,9 @@ public class CharaCtrl : MonoBehaviour {
 			if(1 < gcGame.listFoodEat.Count) {
 				fEatActWaitTime1 = 0.2f;
 				fEatActWaitTime2 = 0.5f;
+			} else {
+				fEatActWaitTime1 = 0.5f;
+				fEatActWaitTime2 = 1.0f;
 			}
 
 			StartCoroutine("scFoodEat");
@@ -630,11 +631,13 @@ public class CharaCtrl : MonoBehaviour {
 	
 	/// <summary>
 	/// コルーチン強制開始
+	/// scFoodEat is started again only while a meal is under way.
 	/// </summary>
     public void startCharaCoroutine() {
 		StartCoroutine("scSetCharaIdolingEnd");
 		StartCoroutine("scCharaVoicePlay");
-		StartCoroutine("scFoodEat");
+		if(bEat)
+			StartCoroutine("scFoodEat");
     }
 	
 	

@@ -1255,11 +1255,11 @@ public class GameMng : GamePropertyMng {
 	/// </summary>
 	public void ctrlItemBuyEnd(bool bCreate){
 		if(bCreate){
-			bPopUpFlg = true;
 			string strBuyNum = S_ItemAndShop.uilBuyNumTxt.text;
 			// The buy count is read before the shop is torn down, because closing destroys the
 			// label.
 			ctrlPopUpItem(false);
+			bPopUpFlg = true;
 			UnloadUnusedAssets();
 			//　ItemShopオブジェクト読み込み
 			S_ItemBuyEnd.goObj = MyMethod.setInstantiate(strGameResPath + DefaultDate.strItemBuyEnd);

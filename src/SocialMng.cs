@@ -47,6 +47,8 @@ public class SocialMng : MonoBehaviour {
     // Capturing at the end of the frame means the hidden ads are already gone from the image.
     yield return new WaitForEndOfFrame();
 
+    // The last share's file is removed first, so the wait below is for this capture.
+    File.Delete( Application.persistentDataPath + "/" + StrFileName );
     Application.CaptureScreenshot(StrFileName);
 
     yield return new WaitForEndOfFrame();
@@ -54,7 +56,7 @@ public class SocialMng : MonoBehaviour {
     long filesize = 0;
 
     // Polls until the file is there with data, giving up after 5 seconds, so it may share a
-    // missing or old file.
+    // missing file.
     while ( filesize == 0 ) {
 
       time += Time.deltaTime;

@@ -151,7 +151,10 @@ public class JobTests : GameTestBase
 		Assert.Equal("chara01_00", sprite("Chara1/ImgChara"));
 		Assert.Equal(0.3f, find("Panel3").GetComponent<UIPanel>().alpha);
 		Assert.Equal("ImgChara does not respond", Host.Execute("tap Chara1/ImgChara"));
-		wait(5f);
+		// The line stays up for three seconds after the one-second clip.
+		wait(2f);
+		Assert.Equal(strSerif, sprite("Chara1/ImgSerif"));
+		wait(3f);
 		Assert.Null(find("Chara1/ImgSerif"));
 		Assert.Equal(1f, find("Panel3").GetComponent<UIPanel>().alpha);
 		assertNoErrors();
@@ -330,9 +333,11 @@ public class JobTests : GameTestBase
 		Assert.Equal("100", label("Header/Status/MoneyTxt"));
 		Assert.StartsWith("blocked: a popup covers", Host.Touch("OnClick", gcGame.listFoodAppear[0].goObj));
 		tap("MovieAdAfterPopUp/Close");
-		wait(0.1f);
+		wait(2f);
 		Assert.Null(find("MovieAdAfterPopUp"));
 		Assert.False(gcGame.bPopUpFlg);
+		// No food goes without a tap.
+		Assert.Equal(9, gcGame.listFoodAppear.Count);
 		tap(gcGame.listFoodAppear[0].goObj);
 		assertNoErrors();
 	}
