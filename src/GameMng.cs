@@ -725,7 +725,7 @@ public class GameMng : GamePropertyMng {
 		var particle = (GameObject)Instantiate(goTapParticle);
 		MyMethod.setParrent(ref particle, ref goPanel2, Vector3.one, obj.transform.localPosition, string.Empty);
 		particle.SetActive(true);
-		// This is Particle auto destroy(part 2)
+		// This is Particle auto destroy
 		ParticleSystem ps = particle.GetComponent<ParticleSystem>();
 		// Only looping systems need the helpers that stop and destroy them. Non-looping ones are
 		// left as they are.
