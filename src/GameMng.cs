@@ -508,8 +508,7 @@ public class GameMng : GamePropertyMng {
 		// 0.6.
 		if(gcPP.iNowlv + DefaultDate.i1 <= iMaxLv){
 			S_Header.S_Status.uilExpText.text = gcPP.iNowExp + "/" + iNeedExpNextLv.ToString();
-			float fExpZ = (float)gcPP.iNowExp / (float)iNeedExpNextLv;
-			S_Header.S_Status.uisExp.fillAmount = fExpZ;
+			S_Header.S_Status.uisExp.fillAmount = (float)gcPP.iNowExp / iNeedExpNextLv;
 		}else{
 			S_Header.S_Status.uilExpText.text = iNeedExpNextLv.ToString() + "/" + iNeedExpNextLv.ToString();
 			S_Header.S_Status.uisExp.fillAmount = DefaultDate.f1;
@@ -669,8 +668,7 @@ public class GameMng : GamePropertyMng {
 		MyMethod.setParrent(ref listFoodAppear, ref goPanel2, new Vector3(0.9f, 0.9f, 0.9f), new Vector3(endX, endY, DefaultDate.fDefaultZero), DefaultDate.strUnder);
 		// The spawn time is stored as a tick string. It is the reference point for the offline
 		// catch-up in Start and OnApplicationPause.
-		long lMoveOn = System.DateTime.Now.Ticks;//フード生成時点の時間を取得
-		gcPP.setPPLastFoorAppearTime(lMoveOn.ToString());//フード生成位置に記録
+		gcPP.setPPLastFoorAppearTime(System.DateTime.Now.Ticks.ToString());//フード生成時点の時間を記録
 	}
 	#endregion
 	
@@ -945,7 +943,7 @@ public class GameMng : GamePropertyMng {
 		S_ObjChara.goObj.GetComponent<CharaCtrl>().stopCharaCoroutine();
 		goPopUpBgBlack = MyMethod.setInstantiate(strGameResPath + DefaultDate.strLvUpBeforeWhiteFade);
 		MyMethod.setParrent(ref goPopUpBgBlack, ref goPanel5, Vector3.one, Vector3.zero, DefaultDate.strNone);
-		goPopUpBgBlack.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+		goPopUpBgBlack.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 		AdsManager.instance.ctrlShowIcon(1, false);
 		goPopUpBgBlack.SetActive(true);
 		yield return new WaitForSeconds(DefaultDate.f0p100);
@@ -1034,7 +1032,7 @@ public class GameMng : GamePropertyMng {
 		goLvUpBeforeWhite2.GetComponent<TweenAlpha>().from = DefaultDate.f1;
 		goLvUpBeforeWhite2.GetComponent<TweenAlpha>().to = DefaultDate.f0;
 		goLvUpBeforeWhite2.GetComponent<TweenAlpha>().ResetToBeginning();
-		goLvUpBeforeWhite2.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+		goLvUpBeforeWhite2.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 		goPanel4.SetActive(true);
 		yield return new WaitForSeconds(DefaultDate.f0p200);
 		createBg();
@@ -1412,21 +1410,21 @@ public class GameMng : GamePropertyMng {
 		switch(iPageNum){
 		case 1:
 			S_Gallery.goObjLeft.GetComponent<BoxCollider>().enabled = false;
-			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i255);
+			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32(DefaultDate.i140, DefaultDate.i140, DefaultDate.i140, DefaultDate.i255);
 			S_Gallery.goObjRight.GetComponent<BoxCollider>().enabled = true;
-			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 			break;
 		case 2:
 			S_Gallery.goObjLeft.GetComponent<BoxCollider>().enabled = true;
-			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 			S_Gallery.goObjRight.GetComponent<BoxCollider>().enabled = true;
-			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 			break;
 		case 3:
 			S_Gallery.goObjLeft.GetComponent<BoxCollider>().enabled = true;
-			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+			S_Gallery.goObjLeft.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 			S_Gallery.goObjRight.GetComponent<BoxCollider>().enabled = false;
-			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i255);
+			S_Gallery.goObjRight.GetComponent<UISprite>().color = new Color32(DefaultDate.i140, DefaultDate.i140, DefaultDate.i140, DefaultDate.i255);
 			break;
 		}
 		setGalleryPageContents(iPageNum);
@@ -1578,7 +1576,7 @@ public class GameMng : GamePropertyMng {
 		S_GalleryDetailChara.goChara.GetComponent<UISpriteAnimation>().enabled = true;
 		S_GalleryDetailChara.goSerif.SetActive(false);
 		S_GalleryDetailBg.goVoice.GetComponent<BoxCollider>().enabled = true;
-		S_GalleryDetailBg.goVoice.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+		S_GalleryDetailBg.goVoice.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 	}
 	
 	public void ctrlPopUpHelp(bool bCreate){
@@ -1709,7 +1707,7 @@ public class GameMng : GamePropertyMng {
 		bItemUseFlg = true;
 		S_Header.S_Item.goObj.GetComponent<BoxCollider>().enabled = false;
 		// The item button is tinted and disabled while the effect runs. setItemUseEnd restores it.
-		S_Header.S_Item.goObj.GetComponent<UISprite>().color = new Color32((byte)100, (byte)100, (byte)150, (byte)255);
+		S_Header.S_Item.goObj.GetComponent<UISprite>().color = new Color32(100, 100, 150, 255);
 		setBgm("fever");
 		goItemUseBg = MyMethod.setInstantiate(strGameResPath + DefaultDate.strItemUseBg);
 		MyMethod.setParrent(ref goItemUseBg, ref goPanel1, Vector3.one, Vector3.zero, DefaultDate.strUnder);
@@ -1730,7 +1728,7 @@ public class GameMng : GamePropertyMng {
 		Destroy(goItemUseBg);
 		goItemUseBg = null;
 		UnloadUnusedAssets();
-		S_Header.S_Item.goObj.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+		S_Header.S_Item.goObj.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 		S_Header.S_Item.goObj.GetComponent<BoxCollider>().enabled = true;
 	}
 	#endregion
@@ -1915,7 +1913,7 @@ public class GameMng : GamePropertyMng {
 		goLvUpBeforeBg = MyMethod.setInstantiate(strGameResPath + DefaultDate.strLvUpBeforeBg);
 		MyMethod.setParrent(ref goLvUpBeforeBg, ref goPanel2, Vector3.one, Vector3.zero, DefaultDate.strUnder);
 		goLvUpBeforeBg.GetComponent<TweenAlpha>().enabled = false;
-		goLvUpBeforeBg.GetComponent<UISprite>().color = new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255);
+		goLvUpBeforeBg.GetComponent<UISprite>().color = new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255);
 		yield return new WaitForSeconds(DefaultDate.f0p500);
 		S_ObjChara.twpObj.enabled = false;
 		S_ObjChara.twpObjImgChara.enabled = false;

@@ -70,8 +70,8 @@ public class ItemShop : MonoBehaviour {
     gcGame.S_ItemAndShop.uilBuyNumTxt.text = iBuyNum.ToString();
     bool bBuy = (iBuyNum * gcGame.iItemPrice <= gcPP.iHaveMoney && gcPP.iHaveItem + iBuyNum <= gcGame.iHaveMaxItem);
     gcGame.S_ItemAndShop.bcShopBuyOk.enabled = bBuy;
-    gcGame.S_ItemAndShop.uisShopBuyOk.color = bBuy ? new Color32((byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255, (byte)DefaultDate.i255)
-      : new Color32((byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i140, (byte)DefaultDate.i255);
+    gcGame.S_ItemAndShop.uisShopBuyOk.color = bBuy ? new Color32(DefaultDate.i255, DefaultDate.i255, DefaultDate.i255, DefaultDate.i255)
+      : new Color32(DefaultDate.i140, DefaultDate.i140, DefaultDate.i140, DefaultDate.i255);
   }
 
   /*--------------------------------
