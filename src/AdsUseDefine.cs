@@ -56,11 +56,11 @@ public class AdsUseDefine : MonoBehaviour
 	{
         // Dividing both sides by the GCD leaves the height-to-width ratio unchanged.
         float TmpGCD = MyLibrary.MyMethod.GreatestCommonDivisor(Screen.height, Screen.width);
-        float TmpS = Screen.height / TmpGCD;
-        float TmpT = Screen.width / TmpGCD;
+        float TmpHeight = Screen.height / TmpGCD;
+        float TmpWidth = Screen.width / TmpGCD;
 		
         // For example, 1920x1080 gives GCD 120 and 16/9 = 1.78, so true. 1024x768 gives 4/3 =
         // 1.33, so false.
-        AdsIconDisplaySizeViewFlg = (((TmpS / TmpT) >= 1.64f) ? true : false);
+        AdsIconDisplaySizeViewFlg = (((TmpHeight / TmpWidth) >= 1.64f) ? true : false);
 	}
 }

@@ -138,28 +138,28 @@ public class GameMng : GamePropertyMng {
 				}
 				// This catches up on food that would have appeared while the app was closed. It is
 				// skipped when nothing was recorded and at max level.
-				string strEAppearTime = gcPP.getPPELastFoorAppearTime();
-				if(strEAppearTime != null && strEAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
-					long lStart = System.Convert.ToInt64(strEAppearTime);//最後に記録した時間を取得
+				string strLastAppearTime = gcPP.getPPELastFoorAppearTime();
+				if(strLastAppearTime != null && strLastAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
+					long lStart = System.Convert.ToInt64(strLastAppearTime);//最後に記録した時間を取得
 					long lEnd = System.DateTime.Now.Ticks;//現在の時間を記録
 					// DateTime ticks are 100 ns each, so dividing by ten million gives whole
 					// elapsed seconds.
-					long lNPT = (lEnd - lStart) / DefaultDate.l10000000;//記録した時から現在の時の経過時間を計算
+					long lElapsedSec = (lEnd - lStart) / DefaultDate.l10000000;//記録した時から現在の時の経過時間を計算
 					// Example: 600 s elapsed with fFoodAppearTime 60 gives 10 new foods. If the
 					// clock moved backwards the difference is negative, and the clamp below brings
 					// it to 0.
-					int NPTMod =  (int)(lNPT / fFoodAppearTime);//記録した時から現在の経過時間、経過時間の間に生成された個数を算出
+					int iAppearNum =  (int)(lElapsedSec / fFoodAppearTime);//記録した時から現在の経過時間、経過時間の間に生成された個数を算出
 					// Trim so that the existing plus the new food never exceed iFoodMaxNum.
 					// Example: max 20, 15 on screen, 10 owed: 10 - (25 - 20) = 5.
-					if(iFoodMaxNum < NPTMod + listFoodAppear.Count){//生成限界値を超えないように調整
-						NPTMod -= ((listFoodAppear.Count + NPTMod) - iFoodMaxNum);
+					if(iFoodMaxNum < iAppearNum + listFoodAppear.Count){//生成限界値を超えないように調整
+						iAppearNum -= ((listFoodAppear.Count + iAppearNum) - iFoodMaxNum);
 					}
 					// The trim goes negative when the screen already holds more than the max, so
 					// it is clamped to zero.
-					if(NPTMod < 0){
-						NPTMod = 0;
+					if(iAppearNum < 0){
+						iAppearNum = 0;
 					}
-					for(int i=0; i<NPTMod; i++){
+					for(int i=0; i<iAppearNum; i++){
 						setAppearFood();//経過時間の間に生成された個数のフードを生成
 					}
 				}
@@ -183,22 +183,22 @@ public class GameMng : GamePropertyMng {
 				gcPP = GetComponent<PPMng>();
 				if(gcPP.iLastBattleState != 2){
 					int iFoodCnt = 0;
-					string strEAppearTime = gcPP.getPPELastFoorAppearTime();
-					if(strEAppearTime != null && strEAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
-						long lStart = System.Convert.ToInt64(strEAppearTime);
+					string strLastAppearTime = gcPP.getPPELastFoorAppearTime();
+					if(strLastAppearTime != null && strLastAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
+						long lStart = System.Convert.ToInt64(strLastAppearTime);
 						long lEnd = System.DateTime.Now.Ticks;
 						// Same arithmetic as in Start: ticks become seconds, seconds become a
 						// number of foods, and the count is capped at iFoodMaxNum and floored at
 						// 0.
-						long lNPT = (lEnd - lStart) / DefaultDate.l10000000;
-						int NPTMod =  (int)(lNPT / fFoodAppearTime);
-						if(iFoodMaxNum < NPTMod + listFoodAppear.Count){
-							NPTMod -= ((listFoodAppear.Count + NPTMod) - iFoodMaxNum);
+						long lElapsedSec = (lEnd - lStart) / DefaultDate.l10000000;
+						int iAppearNum =  (int)(lElapsedSec / fFoodAppearTime);
+						if(iFoodMaxNum < iAppearNum + listFoodAppear.Count){
+							iAppearNum -= ((listFoodAppear.Count + iAppearNum) - iFoodMaxNum);
 						}
-						if(NPTMod < 0){
-							NPTMod = 0;
+						if(iAppearNum < 0){
+							iAppearNum = 0;
 						}
-						for(int i=0; i<NPTMod; i++){
+						for(int i=0; i<iAppearNum; i++){
 							setAppearFood();
 						}
 					}
