@@ -502,7 +502,7 @@ public class CharaCtrl : MonoBehaviour {
 	/// <summary>
 	/// Levels 1, 2, 5, 9 and any level outside 1 to 11 return true.
 	/// </summary>
-	bool retuenLvSE(int iLv)
+	bool returnLvSE(int iLv)
 	{
 		switch(iLv) {
 			case 1:

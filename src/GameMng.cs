@@ -138,7 +138,7 @@ public class GameMng : GamePropertyMng {
 				}
 				// This catches up on food that would have appeared while the app was closed. It is
 				// skipped when nothing was recorded and at max level.
-				string strLastAppearTime = gcPP.getPPELastFoorAppearTime();
+				string strLastAppearTime = gcPP.getPPLastFoodAppearTime();
 				if(strLastAppearTime != null && strLastAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
 					long lStart = System.Convert.ToInt64(strLastAppearTime);//最後に記録した時間を取得
 					long lEnd = System.DateTime.Now.Ticks;//現在の時間を記録
@@ -183,7 +183,7 @@ public class GameMng : GamePropertyMng {
 				gcPP = GetComponent<PPMng>();
 				if(gcPP.iLastBattleState != 2){
 					int iFoodCnt = 0;
-					string strLastAppearTime = gcPP.getPPELastFoorAppearTime();
+					string strLastAppearTime = gcPP.getPPLastFoodAppearTime();
 					if(strLastAppearTime != null && strLastAppearTime != DefaultDate.strEmpty && gcPP.iNowlv < iMaxLv){
 						long lStart = System.Convert.ToInt64(strLastAppearTime);
 						long lEnd = System.DateTime.Now.Ticks;
@@ -469,7 +469,7 @@ public class GameMng : GamePropertyMng {
 		setHeader();
 		getNextLvExp();
 		gcPP.getPPExp();
-		setExpGuage();
+		setExpGauge();
 		setFoodSpec();
 		fFoodInterval = fFoodAppearTime;
 		setItemUseOnMidway();
@@ -503,7 +503,7 @@ public class GameMng : GamePropertyMng {
 	/// <summary>
 	/// 経験値ゲージ周り設定
 	/// </summary>
-	public void setExpGuage(){
+	public void setExpGauge(){
 		// Below max level the gauge shows progress. At max it stays full. Example: 30/50 fills
 		// 0.6.
 		if(gcPP.iNowlv + DefaultDate.i1 <= iMaxLv){
@@ -668,7 +668,7 @@ public class GameMng : GamePropertyMng {
 		MyMethod.setParrent(ref listFoodAppear, ref goPanel2, new Vector3(0.9f, 0.9f, 0.9f), new Vector3(endX, endY, DefaultDate.fDefaultZero), DefaultDate.strUnder);
 		// The spawn time is stored as a tick string. It is the reference point for the offline
 		// catch-up in Start and OnApplicationPause.
-		gcPP.setPPLastFoorAppearTime(System.DateTime.Now.Ticks.ToString());//フード生成時点の時間を記録
+		gcPP.setPPLastFoodAppearTime(System.DateTime.Now.Ticks.ToString());//フード生成時点の時間を記録
 	}
 	#endregion
 	
@@ -781,18 +781,18 @@ public class GameMng : GamePropertyMng {
 		float fInterval = float.Parse(strArrArg[1]);
 		// The first coin appears at once and the rest follow at the interval. Example: type 3
 		// gives 5 coins over 0.4 s.
-		genCon();
+		genCoin();
 		if(DefaultDate.i1 < iMoneyNum){
 			for (int i=0; i<(iMoneyNum - DefaultDate.i1); i++){
 				yield return new WaitForSeconds(fInterval);
-				genCon();
+				genCoin();
 			}
 		}
 	}
 	/// <summary>
 	/// Each coin is parented under panel 2 at half scale at the stored position.
 	/// </summary>
-	public void genCon(){
+	public void genCoin(){
 		goTmp = MyMethod.setInstantiate(strGameResPath + DefaultDate.strMoney);//硬貨生成
 		MyMethod.setParrent(ref goTmp, ref goPanel2, new Vector3(0.5f, 0.5f, 0.5f), v3MoneyPos, DefaultDate.strUnder);
 		goTmp = null;
@@ -814,7 +814,7 @@ public class GameMng : GamePropertyMng {
 		// Column 1 of the food spec row holds the experience value, truncated to int.
 		int iExp = (int)fArrFoodSpec[iFoodType, 1];//獲得経験値を取得
 		gcPP.setPPAddExp(iExp);//PPに経験値追加して記録
-		setExpGuage();
+		setExpGauge();
 		// Reaching the threshold starts a level-up. Everything below this line runs with input
 		// blocked by goAllNoneActive.
 		if(iNeedExpNextLv <= gcPP.iNowExp){//経験値が必要数を超えたか判定
@@ -874,7 +874,7 @@ public class GameMng : GamePropertyMng {
 				gcPP.setPPExp(iCalculatedExp);
 				// The threshold must be refreshed for the new level before the gauge is redrawn.
 				getNextLvExp();
-				setExpGuage();
+				setExpGauge();
 				
 				if(!bEndingEnd){
 					goLvUpBeforeBg = MyMethod.setInstantiate(strGameResPath + DefaultDate.strLvUpBeforeBg);
@@ -2177,11 +2177,11 @@ public class GameMng : GamePropertyMng {
 	#endregion
 	#region reviewRewardMethod
 	public void callReview(){
-		// The item is given only while iReview is 0, and setPPeview then blocks it from being
+		// The item is given only while iReview is 0, and setPPReview then blocks it from being
 		// given again.
 		if(gcPP.iReview == DefaultDate.i0){
 			gcPP.setPPHaveItem(gcPP.iHaveItem + DefaultDate.i1);//アイテム１個プレゼント
-			gcPP.setPPeview();//アイテム獲得制限
+			gcPP.setPPReview();//アイテム獲得制限
 			//Review画面呼び出し&リンク
 			Application.OpenURL(gcApp.AndroidReviewUrl);
 		}

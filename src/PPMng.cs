@@ -348,22 +348,22 @@ public class PPMng : MonoBehaviour {
   }
 
   /*-------------------------------
-      * function : getPPELastFoorAppearTime
+      * function : getPPLastFoodAppearTime
       * content : 最後に食べ物が出現した時間を取得する
       * date : 2014/08/07 〜
     -------------------------------*/
-  public string getPPELastFoorAppearTime() {
+  public string getPPLastFoodAppearTime() {
     // Returns null when the key has never been written; after setPPResetGameData it holds an empty
     // string instead.
     return PlayerPrefs.GetString("LastFoorAppearTime", null);
   }
 
   /*-------------------------------
-      * function : setPPLastFoorAppearTime
+      * function : setPPLastFoodAppearTime
       * content : 最後に食べ物が出現した時間を設定する関数
       * date : 2014/08/07 〜
     -------------------------------*/
-  public void setPPLastFoorAppearTime( string strTick ) {
+  public void setPPLastFoodAppearTime( string strTick ) {
     PlayerPrefs.SetString("LastFoorAppearTime", strTick);
     PlayerPrefs.Save();
   }
@@ -513,11 +513,11 @@ public class PPMng : MonoBehaviour {
   }
 
   /*-------------------------------
-      * function : setPPeview
+      * function : setPPReview
       * content : Review
       * date : 2014/09/30 〜
     -------------------------------*/
-  public void setPPeview() {
+  public void setPPReview() {
     PlayerPrefs.SetInt("Review", 1);
     iReview = 1;
     PlayerPrefs.Save();
