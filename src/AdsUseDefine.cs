@@ -61,6 +61,6 @@ public class AdsUseDefine : MonoBehaviour
 		
         // For example, 1920x1080 gives GCD 120 and 16/9 = 1.78, so true. 1024x768 gives 4/3 =
         // 1.33, so false.
-        AdsIconDisplaySizeViewFlg = (((TmpHeight / TmpWidth) >= 1.64f) ? true : false);
+        AdsIconDisplaySizeViewFlg = (TmpHeight / TmpWidth) >= 1.64f;
 	}
 }
