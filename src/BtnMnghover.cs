@@ -9,7 +9,7 @@ using MyLibrary;
 public class BtnMnghover : MonoBehaviour {
   public bool bWait;
   public MyDataType.EnumBtnTarget BtnTarget;
-  public string strTOName;           // other检索用の名前。
+  public string strTOName;           // other検索用の名前。
   public string strFuncName;
   GameObject goTarget;
   float fWaitSecond = 0.5f;
